@@ -1,0 +1,52 @@
+using DG.Tweening;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace WELRINOR
+{
+	/// <summary>
+	/// Grows the card under the pointer and, on click, buys it if the player's gold covers the
+	/// price shown on its CardItem.
+	/// </summary>
+	public class TouchCardShop : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
+	{
+		public void OnPointerEnter(PointerEventData eventData)
+		{
+			base.gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+		}
+
+		public void OnPointerExit(PointerEventData eventData)
+		{
+			base.gameObject.transform.localScale = Vector3.one;
+		}
+
+		private void Start()
+		{
+			base.gameObject.GetComponent<Button>().onClick.AddListener(new UnityAction(this.ShowUIMaze_CardShop));
+		}
+
+		public void ShowUIMaze_CardShop()
+		{
+			CardData cardData = new CardData();
+			cardData.CardId = base.GetComponent<CardItem>().Uid;
+			cardData.CardCfgId = base.GetComponent<CardItem>().CardCfgId;
+			// The price is read back from the displayed text, so int.Parse throws if that label
+			// holds anything but a whole number.
+			if (Game.C_PlayerData.Hero.heroSaveData.m_HeroGold >= int.Parse(base.GetComponent<CardItem>().Price.text))
+			{
+				// On success the card is hidden here rather than destroyed, so it stays in the
+				// layout but can no longer be seen or clicked.
+				Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("70", cardData));
+				this.smallcard.gameObject.SetActive(false);
+				base.gameObject.GetComponent<Image>().enabled = false;
+				return;
+			}
+			// Not enough gold only raises text 1000; nothing is hidden.
+			Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("ShowText", 1000));
+		}
+
+		public Transform smallcard;
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+namespace WELRINOR
+{
+	public class TouchTreaShop : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler
+	{
+		public void OnPointerEnter(PointerEventData eventData)
+		{
+			base.gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+		}
+
+		public void OnPointerExit(PointerEventData eventData)
+		{
+			base.gameObject.transform.localScale = Vector3.one;
+		}
+
+		private void Start()
+		{
+			base.gameObject.GetComponent<Button>().onClick.AddListener(new UnityAction(this.ShowUIMaze_TreaShop));
+		}
+
+		/// <summary>
+		/// Same gold check as the card shop, but sends only the config id under key "80", since a
+		/// treasure has no deck entry.
+		/// </summary>
+		public void ShowUIMaze_TreaShop()
+		{
+			if (Game.C_PlayerData.Hero.heroSaveData.m_HeroGold >= int.Parse(base.GetComponent<CardItem>().Price.text))
+			{
+				Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("80", base.GetComponent<CardItem>().CardCfgId));
+				this.smallcard.gameObject.SetActive(false);
+				base.gameObject.GetComponent<Image>().enabled = false;
+				return;
+			}
+			Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("ShowText", 1000));
+		}
+
+		public Transform smallcard;
+	}
+}

@@ -1,0 +1,294 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace WELRINOR
+{
+	/// <summary>
+	/// Lists deck cards for the chosen action. The message key, a number string, selects a title
+	/// text id and a filter, and a non-numeric key makes int.Parse throw.
+	/// </summary>
+	public class UIMaze_CardUpDesk : BaseUIForm
+	{
+		private void Awake()
+		{
+			base.CurrentUIType.UIForms_Type = UIFormType.Fixed;
+			base.CurrentUIType.UIForms_ShowMode = UIFormShowMode.Normal;
+			base.CurrentUIType.UIForm_LucencyType = UIFormLucenyType.Lucecy;
+			Game.C_Localization.AllBulitText(base.gameObject, null);
+			base.RigisterButtonObjectEvent("Btn_Return", delegate(GameObject p)
+			{
+				Game.C_UI.CloseUIForms("UIMaze_CardUpDesk");
+			});
+			base.RigisterButtonObjectEvent("Btn_Ok", delegate(GameObject p)
+			{
+				Game.C_UI.CloseUIForms("UIMaze_CardUpDesk");
+			});
+			Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.CardUpDesk, delegate(KeyValuesUpdate p)
+			{
+				switch (int.Parse(p.Key))
+				{
+				case 0:
+					Game.C_Localization.BulitText(this.Tile, 321, null, string.Empty);
+					// For keys 0, 2 and 5 to 9, p.Values must be a boxed int or the cast throws.
+					this.CardUpDesk((int)p.Values);
+					break;
+				case 1:
+					Game.C_Localization.BulitText(this.Tile, 320, null, string.Empty);
+					this.CardRemoveDesk();
+					break;
+				case 2:
+					Game.C_Localization.BulitText(this.Tile, 322, null, string.Empty);
+					this.CardFristDesk((int)p.Values, 1);
+					break;
+				case 3:
+					Game.C_Localization.BulitText(this.Tile, 323, null, string.Empty);
+					this.CardChangeDesk();
+					break;
+				case 4:
+					Game.C_Localization.BulitText(this.Tile, 324, null, string.Empty);
+					this.CardCopyDesk();
+					break;
+				case 5:
+					Game.C_Localization.BulitText(this.Tile, 325, null, string.Empty);
+					this.CardFristDesk((int)p.Values, 2);
+					break;
+				case 6:
+					Game.C_Localization.BulitText(this.Tile, 326, null, string.Empty);
+					this.CardFristDesk((int)p.Values, 3);
+					break;
+				case 7:
+					Game.C_Localization.BulitText(this.Tile, 327, null, string.Empty);
+					this.CardFristDesk((int)p.Values, 4);
+					break;
+				case 8:
+					Game.C_Localization.BulitText(this.Tile, 328, null, string.Empty);
+					this.CardFristDesk((int)p.Values, 5);
+					break;
+				case 9:
+					Game.C_Localization.BulitText(this.Tile, 351 + (int)p.Values, null, string.Empty);
+					// Key 9 always filters to card type 3, and its enchant type is the value plus
+					// 6, e.g. value 1 gives enchant type 7 and title 352.
+					this.CardFristDesk(3, (int)p.Values + 6);
+					break;
+				}
+			});
+		}
+
+		/// <summary>
+		/// type 0 lists every card type; cards whose config has UpCard of 1 or more are left out as
+		/// already upgraded.
+		/// </summary>
+		private void CardUpDesk(int type)
+		{
+			int cardCount = 0;
+			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			{
+				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
+				UnityEngine.Object.Destroy(gameObject);
+			}
+			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
+			{
+				CardData value = keyValuePair.Value;
+				// Writes the dictionary key into CardId so each list item carries the id the
+				// preview looks up again.
+				value.CardId = keyValuePair.Key;
+				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
+				if (type != 0)
+				{
+					if (cfg_Card.Type != type)
+					{
+						continue;
+					}
+				}
+				if (cfg_Card.UpCard >= 1)
+				{
+					continue;
+				}
+				cardCount++;
+				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardPrefab);
+				transform.SetParent(this.CardPanel);
+				transform.transform.localScale = Vector3.one;
+				transform.gameObject.AddComponent<TouchCardUp>();
+				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+			}
+			if (cardCount == 0)
+			{
+				this.NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+			}
+			else
+			{
+				this.NoCardTile.gameObject.SetActive(false);
+			}
+			// Grows the scroll area by 280 for each full row of five after the first, e.g. 12
+			// cards gives -280; 9 or fewer gives 0.
+			int offsetY = Mathf.Max(cardCount / 5 - 1, 0) * -280;
+			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+		}
+
+		private void CardChangeDesk()
+		{
+			int cardCount = 0;
+			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			{
+				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
+				UnityEngine.Object.Destroy(gameObject);
+			}
+			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
+			{
+				CardData value = keyValuePair.Value;
+				value.CardId = keyValuePair.Key;
+				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
+				cardCount++;
+				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardPrefab);
+				transform.SetParent(this.CardPanel);
+				transform.transform.localScale = Vector3.one;
+				transform.gameObject.AddComponent<TouchCardChange>();
+				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+			}
+			if (cardCount == 0)
+			{
+				this.NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+			}
+			else
+			{
+				this.NoCardTile.gameObject.SetActive(false);
+			}
+			// This list allows two full rows before growing, with an extra -100, e.g. 17 cards
+			// gives -380 and 5 cards gives -100.
+			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+		}
+
+		/// <summary>
+		/// Leaves out cards that already carry FristType, and keeps only Cardtype unless it is 0;
+		/// each item is told which type to apply.
+		/// </summary>
+		private void CardFristDesk(int Cardtype, int FristType)
+		{
+			int cardCount = 0;
+			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			{
+				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
+				UnityEngine.Object.Destroy(gameObject);
+			}
+			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
+			{
+				CardData value = keyValuePair.Value;
+				value.CardId = keyValuePair.Key;
+				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
+				if (value.Frist == FristType)
+				{
+					continue;
+				}
+				if (Cardtype != 0)
+				{
+					if (cfg_Card.Type != Cardtype)
+					{
+						continue;
+					}
+				}
+				cardCount++;
+				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardPrefab);
+				transform.SetParent(this.CardPanel);
+				transform.transform.localScale = Vector3.one;
+				transform.gameObject.AddComponent<TouchCardFrist>().type = FristType;
+				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+			}
+			if (cardCount == 0)
+			{
+				this.NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+			}
+			else
+			{
+				this.NoCardTile.gameObject.SetActive(false);
+			}
+			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+		}
+
+		private void CardRemoveDesk()
+		{
+			int cardCount = 0;
+			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			{
+				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
+				UnityEngine.Object.Destroy(gameObject);
+			}
+			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
+			{
+				CardData value = keyValuePair.Value;
+				value.CardId = keyValuePair.Key;
+				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
+				cardCount++;
+				// Removal uses CardRemovePrefab, not CardPrefab.
+				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardRemovePrefab);
+				transform.SetParent(this.CardPanel);
+				transform.transform.localScale = Vector3.one;
+				transform.gameObject.AddComponent<TouchCardRemove>();
+				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+			}
+			if (cardCount == 0)
+			{
+				this.NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+			}
+			else
+			{
+				this.NoCardTile.gameObject.SetActive(false);
+			}
+			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+		}
+
+		private void CardCopyDesk()
+		{
+			int cardCount = 0;
+			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			{
+				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
+				UnityEngine.Object.Destroy(gameObject);
+			}
+			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
+			{
+				CardData value = keyValuePair.Value;
+				value.CardId = keyValuePair.Key;
+				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
+				cardCount++;
+				// Copy reuses the removal prefab.
+				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardRemovePrefab);
+				transform.SetParent(this.CardPanel);
+				transform.transform.localScale = Vector3.one;
+				transform.gameObject.AddComponent<TouchCardCopy>();
+				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+			}
+			if (cardCount == 0)
+			{
+				this.NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+			}
+			else
+			{
+				this.NoCardTile.gameObject.SetActive(false);
+			}
+			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+		}
+
+		public Transform CardPrefab;
+
+		public Transform CardRemovePrefab;
+
+		public Transform CardPanel;
+
+		public Transform ScrollPanel;
+
+		public Text Tile;
+
+		public Text NoCardTile;
+	}
+}
