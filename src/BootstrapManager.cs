@@ -452,7 +452,7 @@ namespace WELRINOR
                 {
                     list2[heroId] = Mathf.Min(list2[heroId], maxExp);
                 }
-                // ExpData gets the same value for old and new exp, so its difference is always 0.
+                // HeroExp still reads the saved exp here, so the difference is the gain.
                 ExpData expdata = new ExpData(heroId, Game.C_SetData.HeroExp[heroId], list2[heroId] - Game.C_SetData.HeroExp[heroId]);
                 Game.C_SetData.HeroExp = list2;
                 Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("HeroExp", expdata));

@@ -62,8 +62,9 @@ namespace WELRINOR
         /// </summary>
         public void SceneEnter()
         {
-            // The main city uses a single form.
+            // Opens the city before its UI overlay.
             Game.C_UI.ShowUIForms("UIMainCity");
+            Game.C_UI.ShowUIForms("UIMainCity_UI");
         }
     }
 

@@ -110,7 +110,7 @@ namespace WELRINOR
                     tmphfCard.SetAsFirstSibling();
                 }
 
-                tmphfCard.GetComponent<AchieveRecordItem>().C_ShowAchieveItem(item.Key, isGet);
+                tmphfCard.GetComponent<AchieveShowItem>().C_ShowAchieveItem(item.Key, isGet);
             }
         }
     }

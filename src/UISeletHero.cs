@@ -123,7 +123,9 @@ namespace WELRINOR
                     }
                 }
 
-                // Scene load comes last, after all new run data is in place.
+                // Scene load comes last, after all new run data is in place and the hero is saved
+                // again with its level, next card id and treasure attributes.
+                Game.C_PlayerData.Hero.SaveHeroSaveData();
                 Game.C_Scene.LoadScene(2);
 
 

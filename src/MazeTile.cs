@@ -1,0 +1,11 @@
+namespace WELRINOR
+{
+    /// <summary>
+    /// 关卡区域
+    /// </summary>
+    public class MazeTile
+    {
+        public int AreaId;
+        public MazeAreaType AreaType;
+    }
+}

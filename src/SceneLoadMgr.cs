@@ -1,0 +1,43 @@
+using UnityEngine.SceneManagement;
+
+namespace WELRINOR
+{
+    /// <summary>
+    /// 场景管理: each load clears the listeners and forms of the old scene, then enters the new one.
+    /// </summary>
+    public class SceneLoadMgr
+    {
+        public int SceneId;
+
+        public void LoadScene(int id)
+        {
+            SceneId = id;
+            Game.C_MsgEvent.ClearMsgListener();
+            Game.C_UI.ClearUIForms();
+            SceneManager.LoadScene(id);
+            switch (id)
+            {
+                case 1:
+                    LogonSceneMgr logon = new LogonSceneMgr();
+                    logon.SceneLoadRes();
+                    logon.SceneEnter();
+                    break;
+                case 2:
+                    MainCitySceneMgr city = new MainCitySceneMgr();
+                    city.SceneLoadRes();
+                    city.SceneEnter();
+                    break;
+                case 3:
+                    MazeSceneMgr maze = new MazeSceneMgr();
+                    maze.SceneLoadRes();
+                    maze.SceneEnter();
+                    break;
+                case 4:
+                    BattleSceneMgr battle = new BattleSceneMgr();
+                    battle.SceneLoadRes();
+                    battle.SceneEnter();
+                    break;
+            }
+        }
+    }
+}
