@@ -62,11 +62,7 @@ namespace WELRINOR.Tests
         [Fact]
         public void NewRunBattleFromScene4ToTheRunsEnd()
         {
-            Boot();
-            Click("UILogon", "btn_NewGame");
-            Click("UISeletHero", "Btn_Hero1");
-            Engine.Run(0.6f);
-            Click("UISeletHero", "Btn_Start");
+            NewRun();
             Game.C_PlayerData.Maze.mazeMapData = new MazeMapData { MapId = 3, NowLayer = 5, NowIntoTeam = 1, NowIntoArea = new MazeTile { AreaType = MazeAreaType.Boss } };
             Game.C_Scene.LoadScene(4);
             Engine.Run(0.2f);

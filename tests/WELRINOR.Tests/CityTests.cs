@@ -11,15 +11,6 @@ namespace WELRINOR.Tests
     /// </summary>
     public abstract class RunTestBase : GameTest
     {
-        protected static void NewRun()
-        {
-            Boot();
-            Click("UILogon", "btn_NewGame");
-            Click("UISeletHero", "Btn_Hero1");
-            Engine.Run(1f);
-            Click("UISeletHero", "Btn_Start");
-        }
-
         protected static List<KeyValuesUpdate> Listen(Enum_EvenKey key)
         {
             List<KeyValuesUpdate> got = new List<KeyValuesUpdate>();

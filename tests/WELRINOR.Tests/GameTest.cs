@@ -45,6 +45,18 @@ namespace WELRINOR.Tests
         }
 
         /// <summary>
+        /// Boots, then starts a new run of hero 1 from the title as a player would.
+        /// </summary>
+        protected static void NewRun()
+        {
+            Boot();
+            Click("UILogon", "btn_NewGame");
+            Click("UISeletHero", "Btn_Hero1");
+            Engine.Run(0.6f);
+            Click("UISeletHero", "Btn_Start");
+        }
+
+        /// <summary>
         /// The shown form of that name, or null.
         /// </summary>
         protected static GameObject Form(string name)

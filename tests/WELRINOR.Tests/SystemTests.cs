@@ -17,11 +17,7 @@ namespace WELRINOR.Tests
         /// </summary>
         private static void Battle()
         {
-            Boot();
-            Click("UILogon", "btn_NewGame");
-            Click("UISeletHero", "Btn_Hero1");
-            Engine.Run(0.6f);
-            Click("UISeletHero", "Btn_Start");
+            NewRun();
             Game.C_PlayerData.Maze.mazeMapData = new MazeMapData { MapId = 1, NowLayer = 1, NowIntoTeam = 1 };
             Game.C_Scene.LoadScene(4);
             Engine.Run(0.2f);
