@@ -34,7 +34,7 @@ namespace WELRINOR
 
             BattlePlayer player = new BattlePlayer();
             player.M_HeroUnderFireData = new EntityUnderFireData { Hp = hero.m_HeroHp, HpMax = hero.m_HeroHpMax };
-            player.M_Dic_AttBatle = hero.m_HeroBatleAtt;
+            player.M_Dic_AttBatle = new Dictionary<Enum_HeroBattleAtt, int>(hero.m_HeroBatleAtt);
             player.M_BaseCard = hero.m_BaseCard;
             player.M_Class = Game.C_CfgData.DataCfg_Hero[hero.m_HeroId].Class;
             Game.C_TempData.Battle.List_Player.Add(player);

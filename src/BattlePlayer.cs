@@ -30,7 +30,7 @@ namespace WELRINOR
         /// </summary>
         public int M_Class = 1;
         /// <summary>
-        /// 英雄战斗属性 快捷引用
+        /// 英雄战斗属性 本场战斗的副本
         /// </summary>
         public Dictionary<Enum_HeroBattleAtt, int> M_Dic_AttBatle = new Dictionary<Enum_HeroBattleAtt, int>();
 

@@ -59,7 +59,7 @@ namespace WELRINOR
             // Uses the local time in the current culture's default format.
             newLogs.time = DateTime.Now.ToString();
 
-            newLogs.Type = Game.C_SetData.HeroGameLevel[Game.C_PlayerData.Hero.heroSaveData.m_HeroId];
+            newLogs.Type = Game.C_PlayerData.Hero.heroSaveData.m_GameHeroLevel;
             newLogs.Dic_CardsDeskData = new Dictionary<int, int>();
             // Turns the deck into a count per card config id. Three copies of card 101 become
             // {101: 3}.

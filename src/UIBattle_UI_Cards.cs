@@ -412,6 +412,10 @@ namespace WELRINOR
                 {
                     Attack.color = Color.red;
                 }
+                else
+                {
+                    Attack.color = Color.white;
+                }
             }
             else
             {
@@ -429,6 +433,10 @@ namespace WELRINOR
                 else if (AddHp + att * 10 < 0)
                 {
                     Hp.color = Color.red;
+                }
+                else
+                {
+                    Hp.color = Color.white;
                 }
             }
             else

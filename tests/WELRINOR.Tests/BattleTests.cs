@@ -260,6 +260,20 @@ namespace WELRINOR.Tests
         }
 
         [Fact]
+        public void BonusOfAUnitAliveAtTheWinIsNotSavedIntoTheHero()
+        {
+            Continue(3, 4, edit: h => h.m_HeroBatleAtt[Enum_HeroBattleAtt.UnitAtt] = 1);
+            P(1).M_Dic_AttBatle[Enum_HeroBattleAtt.UnitAtt] += 2; // a unit's AddAttHero, added by the spawner
+            Send(Enum_EvenKey.UI, "Win", 0);
+            Engine.Run(1f);
+            Assert.Equal(1, JsonConvert.DeserializeObject<HeroSaveData>(Tools.LoadPersistentData("SaveHero")).m_HeroBatleAtt[Enum_HeroBattleAtt.UnitAtt]);
+            Game.C_PlayerData.Maze.mazeMapData.NowIntoTeam = 2;
+            Game.C_Scene.LoadScene(4);
+            Engine.Run(0.2f);
+            Assert.Equal(1, P(1).M_Dic_AttBatle[Enum_HeroBattleAtt.UnitAtt]);
+        }
+
+        [Fact]
         public void LevelRisesOnlyWhenWonAtTheHerosLevelBelow7()
         {
             foreach (var (played, saved, auto, after, award) in new[] { (2, 2, true, 3, 2203), (1, 2, true, 2, 0), (7, 7, true, 7, 0), (2, 2, false, 2, 0) })
@@ -269,6 +283,7 @@ namespace WELRINOR.Tests
                 Send(Enum_EvenKey.UI, "Win", 0);
                 Assert.Equal(after, Game.C_SetData.HeroGameLevel[1]);
                 Assert.Equal(award == 0 ? new object[0] : new object[] { award }, Got(ui, "TreaLockAward"));
+                Assert.Equal(played, Game.C_PlayerData.Logs.List_LogRecordData.Last().Type);
             }
         }
     }

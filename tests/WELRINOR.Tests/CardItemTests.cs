@@ -96,6 +96,20 @@ namespace WELRINOR.Tests
         }
 
         [Fact]
+        public void RedrawnCardTurnsWhiteWhenItsModifierReturnsToZero()
+        {
+            Dictionary<Enum_HeroBattleAtt, int> att = Battle();
+            BattleCardIniData data = new BattleCardIniData { CfgId = 1003, Carp = 1, Type = 3, AddHp = -15 };
+            CardItem minion = NewCard();
+            minion.C_ShowCardItem(data);
+            Assert.Equal((Color.green, Color.red), (minion.Attack.color, minion.Hp.color));
+            att[Enum_HeroBattleAtt.UnitAtt] = 0; // the unit bonus taken back, then "CardUpAtt"
+            data.AddHp = 0;
+            minion.ShowChangeCardAtt(data);
+            Assert.Equal(("3", "30", Color.white, Color.white), (minion.Attack.text, minion.Hp.text, minion.Attack.color, minion.Hp.color));
+        }
+
+        [Fact]
         public void TreasureShowsPriceCountAndLock()
         {
             NewRun();
