@@ -21,11 +21,10 @@ namespace WELRINOR
             float deltaTime = Time.deltaTime;
 
             showtime -= deltaTime;
-            if (showtime > 0)
+            // With no eligible reward card the card keeps what it shows.
+            if (showtime > 0 || CardIdData.Count == 0)
             { return; }
             showtime = 0.1f;
-            // CardIdData must not be empty here; Random.Range(0, 0) returns 0 and indexing an
-            // empty list throws.
             gameObject.GetComponent<CardItem>().C_ShowCardItem(CardIdData[UnityEngine.Random.Range(0, CardIdData.Count)], false, false, false, false);
         }
 

@@ -38,7 +38,6 @@ namespace WELRINOR
             C_Audio.MusicVolume = C_SetData.MusicVolume / 100f;
             C_Audio.SoundVolume = C_SetData.SoundVolume / 100f;
             C_PlayerData.Logs.IniLogsData();
-            C_PlayerData.Hero.heroSaveData = new HeroSaveData();
             DontDestroyOnLoad(gameObject);
             C_Scene.LoadScene(1);
         }

@@ -8,10 +8,9 @@ namespace WELRINOR
     public class HeroData
     {
         /// <summary>
-        /// Never assigned on the new-hero path, so it must already hold an instance before
-        /// IniPalyerHeroData runs without a save.
+        /// Starts empty; the new-hero path fills it and loading a save replaces it.
         /// </summary>
-        public HeroSaveData heroSaveData;
+        public HeroSaveData heroSaveData = new HeroSaveData();
 
         /// <summary>
         /// 清空英雄存档数据

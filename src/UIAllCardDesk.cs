@@ -78,9 +78,9 @@ namespace WELRINOR
             }
 
             int count = Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray.Length;
-            // Five cards per row; the first row fits without scrolling, and each further row
-            // extends the area by 280. For 12 cards: 12/5 = 2, so (2-1) * -280 = -280.
-            int y = Mathf.Max(count / 5 - 1, 0) * -280;
+            // Five cards per row; the first row fits without scrolling, and each further row,
+            // a partial last one too, extends the area by 280. For 12 cards: 3 rows, so -560.
+            int y = Mathf.Max((count + 4) / 5 - 1, 0) * -280;
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, y);
             foreach (var item in Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray)
             {

@@ -68,9 +68,9 @@ namespace WELRINOR
             }
 
             int count = Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray.Length;
-            // Five per row with 280 per extra row; fewer than ten items need no extra scroll
-            // height.
-            int y = Mathf.Max(count / 5 - 1, 0) * -280;
+            // Five per row with 280 per extra row, a partial last one too; up to five items need
+            // no extra scroll height.
+            int y = Mathf.Max((count + 4) / 5 - 1, 0) * -280;
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, y);
             foreach (var item in Game.C_CfgData.DataCfg_Setting[showCardSetId].ValArray)
             {

@@ -155,6 +155,7 @@ namespace WELRINOR
             }
             else
             {
+                Name.gameObject.SetActive(true);
                 Game.C_Localization.BulitText(Name, temp.Name);
             }
 
@@ -470,9 +471,13 @@ namespace WELRINOR
                 }
             }
 
+            // The tips of an earlier call are removed; Destroy takes effect at the end of the frame.
+            for (int i = 0; i < CardTipPanel_R.childCount; i++)
+            {
+                Destroy(CardTipPanel_R.GetChild(i).gameObject);
+            }
             for (int i = 0; i < Tips.Count; i++)
             {
-                // New tip objects are added on each call and old ones are not cleared.
                 Transform itemMsg = Instantiate(CardTipPrefab);
                 itemMsg.SetParent(CardTipPanel_R);
                 itemMsg.localScale = Vector3.one;

@@ -60,9 +60,9 @@ namespace WELRINOR
             }
 
             int count = logRecordData.Dic_CardsDeskData.Count;
-            // Deck entries are text lines, five per row with 80 per extra row; 7 entries give
-            // (1-1) * -80 = 0.
-            int y = Mathf.Max(count / 5 - 1, 0) * -80;
+            // Deck entries are text lines, five per row with 80 per extra row, a partial last one
+            // too; 7 entries give (2-1) * -80 = -80.
+            int y = Mathf.Max((count + 4) / 5 - 1, 0) * -80;
             ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, y);
             foreach (KeyValuePair<int, int> item in logRecordData.Dic_CardsDeskData)
             {

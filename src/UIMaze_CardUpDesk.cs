@@ -122,9 +122,9 @@ namespace WELRINOR
 			{
 				this.NoCardTile.gameObject.SetActive(false);
 			}
-			// Grows the scroll area by 280 for each full row of five after the first, e.g. 12
-			// cards gives -280; 9 or fewer gives 0.
-			int offsetY = Mathf.Max(cardCount / 5 - 1, 0) * -280;
+			// Grows the scroll area by 280 for each row of five after the first, a partial last
+			// one too, e.g. 12 cards gives -560; 5 or fewer gives 0.
+			int offsetY = Mathf.Max((cardCount + 4) / 5 - 1, 0) * -280;
 			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
 		}
 
@@ -157,9 +157,9 @@ namespace WELRINOR
 			{
 				this.NoCardTile.gameObject.SetActive(false);
 			}
-			// This list allows two full rows before growing, with an extra -100, e.g. 17 cards
-			// gives -380 and 5 cards gives -100.
-			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			// This list allows two rows before growing, with an extra -100, e.g. 17 cards
+			// gives -660 and 5 cards gives -100.
+			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
 			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
 		}
 
@@ -207,7 +207,7 @@ namespace WELRINOR
 			{
 				this.NoCardTile.gameObject.SetActive(false);
 			}
-			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
 			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
 		}
 
@@ -241,7 +241,7 @@ namespace WELRINOR
 			{
 				this.NoCardTile.gameObject.SetActive(false);
 			}
-			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
 			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
 		}
 
@@ -275,7 +275,7 @@ namespace WELRINOR
 			{
 				this.NoCardTile.gameObject.SetActive(false);
 			}
-			int offsetY = Mathf.Max(cardCount / 5 - 2, 0) * -280 - 100;
+			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
 			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
 		}
 

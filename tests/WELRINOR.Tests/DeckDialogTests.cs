@@ -105,12 +105,12 @@ namespace WELRINOR.Tests
         }
 
         [Fact]
-        public void ScrollGrowsWithFullRows()
+        public void ScrollGrowsWithEachRowThePartialLastToo()
         {
             OpenDesk("0", 0);
             RectTransform scroll = Form("UIMaze_CardUpDesk").GetComponent<UIMaze_CardUpDesk>().ScrollPanel.GetComponent<RectTransform>();
             Assert.Equal(0f, scroll.offsetMin.y);
-            for (int i = 6; i <= 15; i++)
+            for (int i = 6; i <= 12; i++)
             {
                 Deck[i] = new CardData { CardId = i, CardCfgId = 1001 };
             }
@@ -131,6 +131,9 @@ namespace WELRINOR.Tests
             Game.C_SetData.UnLockCard = new List<int> { 1005 };
             Click("UIMaze_CardUp", "Btn_Closed");
             Assert.Equal(new[] { 1001, 1004, 1005 }, Flicker());
+            Game.C_CfgData.DataCfg_MazeArea[1].CardsAward = new[] { 1007, 21005 };
+            Click("UIMaze_CardUp", "Btn_Closed");
+            Assert.Equal(new[] { Deck[1].CardCfgId }, Flicker());
         }
 
         private static int[] Flicker()

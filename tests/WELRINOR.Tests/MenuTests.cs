@@ -25,6 +25,11 @@ namespace WELRINOR.Tests
             get { return JsonConvert.DeserializeObject<HeroSaveData>(Tools.LoadPersistentData("SaveHero")); }
         }
 
+        private static float Scroll(string form)
+        {
+            return Find(form, "ScrollPanel").GetComponent<RectTransform>().offsetMin.y;
+        }
+
         private static IEnumerable<bool> Black(List<CardItem> cards)
         {
             return cards.Select(c => c.CardImgae.material != null);
@@ -72,6 +77,7 @@ namespace WELRINOR.Tests
             Assert.Equal(new[] { 21003, 1003, 1002, 1001, 1005, 21005 }, cards.Select(c => c.CardCfgId));
             Assert.Equal(new[] { false, false, false, false, true, true }, Black(cards));
             Assert.Equal("未解锁", cards[5].Des.text);
+            Assert.Equal(-280f, Scroll("UIAllCardDesk"));
             Click("UIAllCardDesk", "Btn_Class2");
             Assert.Equal(new[] { 21007, 1007 }, Items<CardItem>("UIAllCardDesk", "CardPanel").Select(c => c.CardCfgId));
             Click("UIAllCardDesk", "Btn_Ok");
@@ -109,6 +115,9 @@ namespace WELRINOR.Tests
             Assert.Equal(new[] { false, true }, Black(items));
             Assert.False(items[1].Name.gameObject.activeSelf);
             Assert.Equal("未解锁", items[1].Des.text);
+            Game.C_CfgData.DataCfg_Setting[12002].ValArray = new[] { 2201, 2202, 2201, 2202, 2201, 2202 };
+            Click("UIAllTreaDesk", "Btn_Class2");
+            Assert.Equal(-280f, Scroll("UIAllTreaDesk"));
             Click("UIAllTreaDesk", "Btn_Ok");
             Assert.Null(Form("UIAllTreaDesk"));
         }
@@ -137,6 +146,10 @@ namespace WELRINOR.Tests
             LogsRecordItem again = Items<LogsRecordItem>("UILogsDataShow", "LogsPanel").Single();
             Assert.Equal("*5", again.Seed.text);
             Assert.False(again.btnShow.gameObject.activeSelf);
+            LogRecordData six = Log(1);
+            six.Dic_CardsDeskData = new[] { 1001, 1002, 1003, 1005, 1007, 1010 }.ToDictionary(id => id, id => 1);
+            Send(Enum_EvenKey.UI, "LogData", six);
+            Assert.Equal(-80f, Scroll("UILogsDataShow"));
             Click("UILogsDataShow", "Btn_Ok");
             Assert.Null(Form("UILogsDataShow"));
 
