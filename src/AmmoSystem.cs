@@ -17,36 +17,36 @@ namespace WELRINOR
 				return;
 			}
 			List<GameObject> list = new List<GameObject>();
-			for (int i = 0; i < this.entities.Length; i++)
+			for (int i = 0; i < entities.Length; i++)
 			{
-				if (this.entities.EntityAttack[i].FireAmmo)
+				if (entities.EntityAttack[i].FireAmmo)
 				{
-					this.entities.EntityAmmo[i].Num -= this.entities.EntityAmmo[i].NumNeed;
-					if (this.entities.EntityAmmo[i]._CardIniData.Count > 0)
+					entities.EntityAmmo[i].Num -= entities.EntityAmmo[i].NumNeed;
+					if (entities.EntityAmmo[i]._CardIniData.Count > 0)
 					{
 						// The oldest queued card entry is consumed with each shot.
-						this.entities.EntityAmmo[i]._CardIniData.RemoveAt(0);
+						entities.EntityAmmo[i]._CardIniData.RemoveAt(0);
 					}
-					this.entities.EntityAttack[i].FireAmmo = false;
-					if (this.entities.EntityAmmo[i].Num == 0 && this.entities.EntityAmmo[i].AutoDestroy)
+					entities.EntityAttack[i].FireAmmo = false;
+					if (entities.EntityAmmo[i].Num == 0 && entities.EntityAmmo[i].AutoDestroy)
 					{
 						// A unit already dead is skipped so its death event and attribute removal
 						// are not repeated; this also skips its OwnAmmo refresh for this frame.
-						if (this.entities.baseData[i].State == Enum_UnitBattle.Dead)
+						if (entities.baseData[i].State == Enum_UnitBattle.Dead)
 						{
 							continue;
 						}
-						this.entities.baseData[i].State = Enum_UnitBattle.Dead;
+						entities.baseData[i].State = Enum_UnitBattle.Dead;
 						EvenData even = new EvenData(10);
-						even._UnitId = this.entities.baseData[i].UnitId;
-						even._Carp = this.entities.baseData[i].Carp;
-						even._UnitType = this.entities.baseData[i].Type;
-						even._UnitClass = this.entities.baseData[i].Class;
+						even._UnitId = entities.baseData[i].UnitId;
+						even._Carp = entities.baseData[i].Carp;
+						even._UnitType = entities.baseData[i].Type;
+						even._UnitClass = entities.baseData[i].Class;
 						Game.C_MsgEvent.SendMessage(Enum_EvenKey.BattleEven, new KeyValuesUpdate("BattleEven ", even));
-						if (this.entities.baseData[i].AddAttHero != null)
+						if (entities.baseData[i].AddAttHero != null)
 						{
-							int num = Mathf.Max(this.entities.baseData[i].Carp, 0);
-							foreach (KeyValuePair<Enum_HeroBattleAtt, int> keyValuePair in this.entities.baseData[i].AddAttHero)
+							int num = Mathf.Max(entities.baseData[i].Carp, 0);
+							foreach (KeyValuePair<Enum_HeroBattleAtt, int> keyValuePair in entities.baseData[i].AddAttHero)
 							{
 								// Removes the hero attribute bonuses this unit added, on side
 								// max(Carp, 0).
@@ -54,36 +54,36 @@ namespace WELRINOR
 							}
 							Game.C_MsgEvent.SendMessage(Enum_EvenKey.UICard, new KeyValuesUpdate("CardUpAtt", 0));
 						}
-						list.Add(this.entities.gameObjects[i]);
-						if (this.entities.EntityAmmo[i].ShakeCamera > 0)
+						list.Add(entities.gameObjects[i]);
+						if (entities.EntityAmmo[i].ShakeCamera > 0)
 						{
-							Game.C_MsgEvent.SendMessage(Enum_EvenKey.Camera, new KeyValuesUpdate("ShakeCamera", this.entities.EntityAmmo[i].ShakeCamera));
+							Game.C_MsgEvent.SendMessage(Enum_EvenKey.Camera, new KeyValuesUpdate("ShakeCamera", entities.EntityAmmo[i].ShakeCamera));
 						}
-						if (this.entities.EntityAmmo[i].TreaClose > 0)
+						if (entities.EntityAmmo[i].TreaClose > 0)
 						{
-							Game.C_MsgEvent.SendMessage(Enum_EvenKey.TreaShow, new KeyValuesUpdate("TreaClose", this.entities.EntityAmmo[i].TreaClose));
+							Game.C_MsgEvent.SendMessage(Enum_EvenKey.TreaShow, new KeyValuesUpdate("TreaClose", entities.EntityAmmo[i].TreaClose));
 						}
 					}
 				}
-				if (this.entities.EntityAmmo[i].Num < this.entities.EntityAmmo[i].NumNeed)
+				if (entities.EntityAmmo[i].Num < entities.EntityAmmo[i].NumNeed)
 				{
-					this.entities.EntityAttack[i].OwnAmmo = false;
+					entities.EntityAttack[i].OwnAmmo = false;
 				}
 				else
 				{
-					this.entities.EntityAttack[i].OwnAmmo = true;
+					entities.EntityAttack[i].OwnAmmo = true;
 				}
 			}
 			foreach (GameObject obj in list)
 			{
 				// Destruction waits 0.15 seconds and runs after the loop, so the arrays stay valid
 				// while being read.
-				global::UnityEngine.Object.Destroy(obj, 0.15f);
+				Object.Destroy(obj, 0.15f);
 			}
 		}
 
-		[InjectAttribute]
-		private AmmoSystem.Entities entities;
+		[Inject]
+		private Entities entities;
 
 		private struct Entities
 		{

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Unity.Entities;
 using UnityEngine;
 
@@ -16,19 +15,15 @@ namespace WELRINOR
 			{
 				return;
 			}
-			using (IEnumerator<AttackOrderSystem.Components> enumerator = base.GetEntities<AttackOrderSystem.Components>().GetEnumerator())
+			foreach (Components data in GetEntities<Components>())
 			{
-				while (enumerator.MoveNext())
+				if (data.entityAttackOrder.AttackTarget.Count != 0)
 				{
-					AttackOrderSystem.Components data = enumerator.Current;
-					if (data.entityAttackOrder.AttackTarget.Count != 0)
+					if ((data.transform.localPosition - data.entityAttackOrder.AttackTarget.Peek()).magnitude < 0.3f || data.transform.localPosition.y < -0.1f)
 					{
-						if ((data.transform.localPosition - data.entityAttackOrder.AttackTarget.Peek()).magnitude < 0.3f || data.transform.localPosition.y < -0.1f)
-						{
-							// Only one waypoint is removed per frame.
-							data.entityAttackOrder.AttackTarget.Dequeue();
-							data.EntityBase.State = Enum_UnitBattle.Attack;
-						}
+						// Only one waypoint is removed per frame.
+						data.entityAttackOrder.AttackTarget.Dequeue();
+						data.EntityBase.State = Enum_UnitBattle.Attack;
 					}
 				}
 			}

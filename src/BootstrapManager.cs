@@ -105,7 +105,6 @@ namespace WELRINOR
             });
             Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.Effect, delegate (KeyValuesUpdate p)
             {
-                EffectIniData effectIniData = (EffectIniData)p.Values;
                 EffectSpawnData.List_EffectSpawn.Add((EffectIniData)p.Values);
             });
             Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.BattleEven, delegate (KeyValuesUpdate p)

@@ -1,6 +1,5 @@
 using DG.Tweening;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -14,33 +13,33 @@ namespace WELRINOR
 	{
 		public void OnPointerEnter(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+			gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		}
 
 		public void OnPointerExit(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = Vector3.one;
+			gameObject.transform.localScale = Vector3.one;
 		}
 
 		private void Start()
 		{
-			base.gameObject.GetComponent<Button>().onClick.AddListener(new UnityAction(this.ShowUIMaze_CardShop));
+			gameObject.GetComponent<Button>().onClick.AddListener(ShowUIMaze_CardShop);
 		}
 
 		public void ShowUIMaze_CardShop()
 		{
 			CardData cardData = new CardData();
-			cardData.CardId = base.GetComponent<CardItem>().Uid;
-			cardData.CardCfgId = base.GetComponent<CardItem>().CardCfgId;
+			cardData.CardId = GetComponent<CardItem>().Uid;
+			cardData.CardCfgId = GetComponent<CardItem>().CardCfgId;
 			// The price is read back from the displayed text, so int.Parse throws if that label
 			// holds anything but a whole number.
-			if (Game.C_PlayerData.Hero.heroSaveData.m_HeroGold >= int.Parse(base.GetComponent<CardItem>().Price.text))
+			if (Game.C_PlayerData.Hero.heroSaveData.m_HeroGold >= int.Parse(GetComponent<CardItem>().Price.text))
 			{
 				// On success the card is hidden here rather than destroyed, so it stays in the
 				// layout but can no longer be seen or clicked.
 				Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("70", cardData));
-				this.smallcard.gameObject.SetActive(false);
-				base.gameObject.GetComponent<Image>().enabled = false;
+				smallcard.gameObject.SetActive(false);
+				gameObject.GetComponent<Image>().enabled = false;
 				return;
 			}
 			// Not enough gold only raises text 1000; nothing is hidden.

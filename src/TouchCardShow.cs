@@ -10,12 +10,12 @@ namespace WELRINOR
 	{
 		public void OnPointerEnter(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+			gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		}
 
 		public void OnPointerExit(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = Vector3.one;
+			gameObject.transform.localScale = Vector3.one;
 		}
 
 		public Transform smallcard;

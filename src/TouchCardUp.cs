@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -12,17 +11,17 @@ namespace WELRINOR
 	{
 		public void OnPointerEnter(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+			gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		}
 
 		public void OnPointerExit(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = Vector3.one;
+			gameObject.transform.localScale = Vector3.one;
 		}
 
 		private void Start()
 		{
-			base.gameObject.GetComponent<Button>().onClick.AddListener(new UnityAction(this.ShowUIMaze_CardUp));
+			gameObject.GetComponent<Button>().onClick.AddListener(ShowUIMaze_CardUp);
 		}
 
 		public void ShowUIMaze_CardUp()
@@ -31,8 +30,8 @@ namespace WELRINOR
 			// in its Awake, exists to receive it.
 			Game.C_UI.ShowUIForms("UIMaze_CardUp");
 			CardData cardData = new CardData();
-			cardData.CardId = base.GetComponent<CardItem>().Uid;
-			cardData.CardCfgId = base.GetComponent<CardItem>().CardCfgId;
+			cardData.CardId = GetComponent<CardItem>().Uid;
+			cardData.CardCfgId = GetComponent<CardItem>().CardCfgId;
 			Game.C_MsgEvent.SendMessage(Enum_EvenKey.CardUpShow, new KeyValuesUpdate("CardUpShow", cardData));
 		}
 	}

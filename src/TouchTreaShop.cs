@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
@@ -9,17 +8,17 @@ namespace WELRINOR
 	{
 		public void OnPointerEnter(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
+			gameObject.transform.localScale = new Vector3(1.2f, 1.2f, 1.2f);
 		}
 
 		public void OnPointerExit(PointerEventData eventData)
 		{
-			base.gameObject.transform.localScale = Vector3.one;
+			gameObject.transform.localScale = Vector3.one;
 		}
 
 		private void Start()
 		{
-			base.gameObject.GetComponent<Button>().onClick.AddListener(new UnityAction(this.ShowUIMaze_TreaShop));
+			gameObject.GetComponent<Button>().onClick.AddListener(ShowUIMaze_TreaShop);
 		}
 
 		/// <summary>
@@ -28,11 +27,11 @@ namespace WELRINOR
 		/// </summary>
 		public void ShowUIMaze_TreaShop()
 		{
-			if (Game.C_PlayerData.Hero.heroSaveData.m_HeroGold >= int.Parse(base.GetComponent<CardItem>().Price.text))
+			if (Game.C_PlayerData.Hero.heroSaveData.m_HeroGold >= int.Parse(GetComponent<CardItem>().Price.text))
 			{
-				Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("80", base.GetComponent<CardItem>().CardCfgId));
-				this.smallcard.gameObject.SetActive(false);
-				base.gameObject.GetComponent<Image>().enabled = false;
+				Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("80", GetComponent<CardItem>().CardCfgId));
+				smallcard.gameObject.SetActive(false);
+				gameObject.GetComponent<Image>().enabled = false;
 				return;
 			}
 			Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("ShowText", 1000));

@@ -9,9 +9,9 @@ namespace WELRINOR
 	{
 		private void Awake()
 		{
-			base.RigisterBtnEvent(delegate(GameObject p)
+			RigisterBtnEvent((p) =>
 			{
-				Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("ClickArea", this.areaItemMzaeTile));
+				Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("ClickArea", areaItemMzaeTile));
 			});
 		}
 

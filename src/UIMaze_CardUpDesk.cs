@@ -13,64 +13,64 @@ namespace WELRINOR
 	{
 		private void Awake()
 		{
-			base.CurrentUIType.UIForms_Type = UIFormType.Fixed;
-			base.CurrentUIType.UIForms_ShowMode = UIFormShowMode.Normal;
-			base.CurrentUIType.UIForm_LucencyType = UIFormLucenyType.Lucecy;
-			Game.C_Localization.AllBulitText(base.gameObject, null);
-			base.RigisterButtonObjectEvent("Btn_Return", delegate(GameObject p)
+			CurrentUIType.UIForms_Type = UIFormType.Fixed;
+			CurrentUIType.UIForms_ShowMode = UIFormShowMode.Normal;
+			CurrentUIType.UIForm_LucencyType = UIFormLucenyType.Lucecy;
+			Game.C_Localization.AllBulitText(gameObject);
+			RigisterButtonObjectEvent("Btn_Return", (p) =>
 			{
 				Game.C_UI.CloseUIForms("UIMaze_CardUpDesk");
 			});
-			base.RigisterButtonObjectEvent("Btn_Ok", delegate(GameObject p)
+			RigisterButtonObjectEvent("Btn_Ok", (p) =>
 			{
 				Game.C_UI.CloseUIForms("UIMaze_CardUpDesk");
 			});
-			Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.CardUpDesk, delegate(KeyValuesUpdate p)
+			Game.C_MsgEvent.AddMsgListener(Enum_EvenKey.CardUpDesk, (p) =>
 			{
 				switch (int.Parse(p.Key))
 				{
 				case 0:
-					Game.C_Localization.BulitText(this.Tile, 321, null, string.Empty);
+					Game.C_Localization.BulitText(Tile, 321);
 					// For keys 0, 2 and 5 to 9, p.Values must be a boxed int or the cast throws.
-					this.CardUpDesk((int)p.Values);
+					CardUpDesk((int)p.Values);
 					break;
 				case 1:
-					Game.C_Localization.BulitText(this.Tile, 320, null, string.Empty);
-					this.CardRemoveDesk();
+					Game.C_Localization.BulitText(Tile, 320);
+					CardRemoveDesk();
 					break;
 				case 2:
-					Game.C_Localization.BulitText(this.Tile, 322, null, string.Empty);
-					this.CardFristDesk((int)p.Values, 1);
+					Game.C_Localization.BulitText(Tile, 322);
+					CardFristDesk((int)p.Values, 1);
 					break;
 				case 3:
-					Game.C_Localization.BulitText(this.Tile, 323, null, string.Empty);
-					this.CardChangeDesk();
+					Game.C_Localization.BulitText(Tile, 323);
+					CardChangeDesk();
 					break;
 				case 4:
-					Game.C_Localization.BulitText(this.Tile, 324, null, string.Empty);
-					this.CardCopyDesk();
+					Game.C_Localization.BulitText(Tile, 324);
+					CardCopyDesk();
 					break;
 				case 5:
-					Game.C_Localization.BulitText(this.Tile, 325, null, string.Empty);
-					this.CardFristDesk((int)p.Values, 2);
+					Game.C_Localization.BulitText(Tile, 325);
+					CardFristDesk((int)p.Values, 2);
 					break;
 				case 6:
-					Game.C_Localization.BulitText(this.Tile, 326, null, string.Empty);
-					this.CardFristDesk((int)p.Values, 3);
+					Game.C_Localization.BulitText(Tile, 326);
+					CardFristDesk((int)p.Values, 3);
 					break;
 				case 7:
-					Game.C_Localization.BulitText(this.Tile, 327, null, string.Empty);
-					this.CardFristDesk((int)p.Values, 4);
+					Game.C_Localization.BulitText(Tile, 327);
+					CardFristDesk((int)p.Values, 4);
 					break;
 				case 8:
-					Game.C_Localization.BulitText(this.Tile, 328, null, string.Empty);
-					this.CardFristDesk((int)p.Values, 5);
+					Game.C_Localization.BulitText(Tile, 328);
+					CardFristDesk((int)p.Values, 5);
 					break;
 				case 9:
-					Game.C_Localization.BulitText(this.Tile, 351 + (int)p.Values, null, string.Empty);
+					Game.C_Localization.BulitText(Tile, 351 + (int)p.Values);
 					// Key 9 always filters to card type 3, and its enchant type is the value plus
 					// 6, e.g. value 1 gives enchant type 7 and title 352.
-					this.CardFristDesk(3, (int)p.Values + 6);
+					CardFristDesk(3, (int)p.Values + 6);
 					break;
 				}
 			});
@@ -83,10 +83,10 @@ namespace WELRINOR
 		private void CardUpDesk(int type)
 		{
 			int cardCount = 0;
-			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			for (int i = 0; i < CardPanel.transform.childCount; i++)
 			{
-				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
-				UnityEngine.Object.Destroy(gameObject);
+				GameObject go = CardPanel.transform.GetChild(i).gameObject;
+				Destroy(go);
 			}
 			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
 			{
@@ -107,60 +107,59 @@ namespace WELRINOR
 					continue;
 				}
 				cardCount++;
-				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardPrefab);
-				transform.SetParent(this.CardPanel);
-				transform.transform.localScale = Vector3.one;
-				transform.gameObject.AddComponent<TouchCardUp>();
-				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+				Transform card = Instantiate(CardPrefab);
+				card.SetParent(CardPanel);
+				card.transform.localScale = Vector3.one;
+				card.gameObject.AddComponent<TouchCardUp>();
+				card.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
 			}
 			if (cardCount == 0)
 			{
-				this.NoCardTile.gameObject.SetActive(true);
-				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+				NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(NoCardTile, 350);
 			}
 			else
 			{
-				this.NoCardTile.gameObject.SetActive(false);
+				NoCardTile.gameObject.SetActive(false);
 			}
 			// Grows the scroll area by 280 for each row of five after the first, a partial last
 			// one too, e.g. 12 cards gives -560; 5 or fewer gives 0.
 			int offsetY = Mathf.Max((cardCount + 4) / 5 - 1, 0) * -280;
-			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+			ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, offsetY);
 		}
 
 		private void CardChangeDesk()
 		{
 			int cardCount = 0;
-			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			for (int i = 0; i < CardPanel.transform.childCount; i++)
 			{
-				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
-				UnityEngine.Object.Destroy(gameObject);
+				GameObject go = CardPanel.transform.GetChild(i).gameObject;
+				Destroy(go);
 			}
 			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
 			{
 				CardData value = keyValuePair.Value;
 				value.CardId = keyValuePair.Key;
-				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
 				cardCount++;
-				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardPrefab);
-				transform.SetParent(this.CardPanel);
-				transform.transform.localScale = Vector3.one;
-				transform.gameObject.AddComponent<TouchCardChange>();
-				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+				Transform card = Instantiate(CardPrefab);
+				card.SetParent(CardPanel);
+				card.transform.localScale = Vector3.one;
+				card.gameObject.AddComponent<TouchCardChange>();
+				card.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
 			}
 			if (cardCount == 0)
 			{
-				this.NoCardTile.gameObject.SetActive(true);
-				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+				NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(NoCardTile, 350);
 			}
 			else
 			{
-				this.NoCardTile.gameObject.SetActive(false);
+				NoCardTile.gameObject.SetActive(false);
 			}
 			// This list allows two rows before growing, with an extra -100, e.g. 17 cards
 			// gives -660 and 5 cards gives -100.
 			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
-			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+			ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, offsetY);
 		}
 
 		/// <summary>
@@ -170,10 +169,10 @@ namespace WELRINOR
 		private void CardFristDesk(int Cardtype, int FristType)
 		{
 			int cardCount = 0;
-			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			for (int i = 0; i < CardPanel.transform.childCount; i++)
 			{
-				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
-				UnityEngine.Object.Destroy(gameObject);
+				GameObject go = CardPanel.transform.GetChild(i).gameObject;
+				Destroy(go);
 			}
 			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
 			{
@@ -192,91 +191,89 @@ namespace WELRINOR
 					}
 				}
 				cardCount++;
-				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardPrefab);
-				transform.SetParent(this.CardPanel);
-				transform.transform.localScale = Vector3.one;
-				transform.gameObject.AddComponent<TouchCardFrist>().type = FristType;
-				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+				Transform card = Instantiate(CardPrefab);
+				card.SetParent(CardPanel);
+				card.transform.localScale = Vector3.one;
+				card.gameObject.AddComponent<TouchCardFrist>().type = FristType;
+				card.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
 			}
 			if (cardCount == 0)
 			{
-				this.NoCardTile.gameObject.SetActive(true);
-				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+				NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(NoCardTile, 350);
 			}
 			else
 			{
-				this.NoCardTile.gameObject.SetActive(false);
+				NoCardTile.gameObject.SetActive(false);
 			}
 			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
-			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+			ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, offsetY);
 		}
 
 		private void CardRemoveDesk()
 		{
 			int cardCount = 0;
-			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			for (int i = 0; i < CardPanel.transform.childCount; i++)
 			{
-				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
-				UnityEngine.Object.Destroy(gameObject);
+				GameObject go = CardPanel.transform.GetChild(i).gameObject;
+				Destroy(go);
 			}
 			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
 			{
 				CardData value = keyValuePair.Value;
 				value.CardId = keyValuePair.Key;
-				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
 				cardCount++;
 				// Removal uses CardRemovePrefab, not CardPrefab.
-				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardRemovePrefab);
-				transform.SetParent(this.CardPanel);
-				transform.transform.localScale = Vector3.one;
-				transform.gameObject.AddComponent<TouchCardRemove>();
-				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+				Transform card = Instantiate(CardRemovePrefab);
+				card.SetParent(CardPanel);
+				card.transform.localScale = Vector3.one;
+				card.gameObject.AddComponent<TouchCardRemove>();
+				card.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
 			}
 			if (cardCount == 0)
 			{
-				this.NoCardTile.gameObject.SetActive(true);
-				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+				NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(NoCardTile, 350);
 			}
 			else
 			{
-				this.NoCardTile.gameObject.SetActive(false);
+				NoCardTile.gameObject.SetActive(false);
 			}
 			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
-			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+			ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, offsetY);
 		}
 
 		private void CardCopyDesk()
 		{
 			int cardCount = 0;
-			for (int i = 0; i < this.CardPanel.transform.childCount; i++)
+			for (int i = 0; i < CardPanel.transform.childCount; i++)
 			{
-				GameObject gameObject = this.CardPanel.transform.GetChild(i).gameObject;
-				UnityEngine.Object.Destroy(gameObject);
+				GameObject go = CardPanel.transform.GetChild(i).gameObject;
+				Destroy(go);
 			}
 			foreach (KeyValuePair<int, CardData> keyValuePair in Game.C_PlayerData.Desk.Dic_CardsDeskData)
 			{
 				CardData value = keyValuePair.Value;
 				value.CardId = keyValuePair.Key;
-				Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[value.CardCfgId];
 				cardCount++;
 				// Copy reuses the removal prefab.
-				Transform transform = UnityEngine.Object.Instantiate<Transform>(this.CardRemovePrefab);
-				transform.SetParent(this.CardPanel);
-				transform.transform.localScale = Vector3.one;
-				transform.gameObject.AddComponent<TouchCardCopy>();
-				transform.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
+				Transform card = Instantiate(CardRemovePrefab);
+				card.SetParent(CardPanel);
+				card.transform.localScale = Vector3.one;
+				card.gameObject.AddComponent<TouchCardCopy>();
+				card.GetComponent<CardItem>().C_ShowCardItem(value, false, false, false, false);
 			}
 			if (cardCount == 0)
 			{
-				this.NoCardTile.gameObject.SetActive(true);
-				Game.C_Localization.BulitText(this.NoCardTile, 350, null, string.Empty);
+				NoCardTile.gameObject.SetActive(true);
+				Game.C_Localization.BulitText(NoCardTile, 350);
 			}
 			else
 			{
-				this.NoCardTile.gameObject.SetActive(false);
+				NoCardTile.gameObject.SetActive(false);
 			}
 			int offsetY = Mathf.Max((cardCount + 4) / 5 - 2, 0) * -280 - 100;
-			this.ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(this.ScrollPanel.GetComponent<RectTransform>().offsetMin.x, (float)offsetY);
+			ScrollPanel.GetComponent<RectTransform>().offsetMin = new Vector2(ScrollPanel.GetComponent<RectTransform>().offsetMin.x, offsetY);
 		}
 
 		public Transform CardPrefab;

@@ -299,7 +299,7 @@ namespace WELRINOR
 
 
                 Exp.text = nowVale + "/" + nextValue;
-                ExpSlider.value = (float)nowVale / (float)nextValue;
+                ExpSlider.value = (float)nowVale / nextValue;
             }
 
             yield return null;
