@@ -16,7 +16,7 @@ namespace WELRINOR
 			{
 				return;
 			}
-			List<GameObject> list = new List<GameObject>();
+			List<GameObject> deadUnits = new List<GameObject>();
 			for (int i = 0; i < entities.Length; i++)
 			{
 				if (entities.EntityAttack[i].FireAmmo)
@@ -45,16 +45,16 @@ namespace WELRINOR
 						Game.C_MsgEvent.SendMessage(Enum_EvenKey.BattleEven, new KeyValuesUpdate("BattleEven ", even));
 						if (entities.baseData[i].AddAttHero != null)
 						{
-							int num = Mathf.Max(entities.baseData[i].Carp, 0);
+							int playerIndex = Mathf.Max(entities.baseData[i].Carp, 0);
 							foreach (KeyValuePair<Enum_HeroBattleAtt, int> keyValuePair in entities.baseData[i].AddAttHero)
 							{
 								// Removes the hero attribute bonuses this unit added, on side
 								// max(Carp, 0).
-								Game.C_TempData.Battle.List_Player[num].M_Dic_AttBatle[keyValuePair.Key] -= keyValuePair.Value;
+								Game.C_TempData.Battle.List_Player[playerIndex].M_Dic_AttBatle[keyValuePair.Key] -= keyValuePair.Value;
 							}
 							Game.C_MsgEvent.SendMessage(Enum_EvenKey.UICard, new KeyValuesUpdate("CardUpAtt", 0));
 						}
-						list.Add(entities.gameObjects[i]);
+						deadUnits.Add(entities.gameObjects[i]);
 						if (entities.EntityAmmo[i].ShakeCamera > 0)
 						{
 							Game.C_MsgEvent.SendMessage(Enum_EvenKey.Camera, new KeyValuesUpdate("ShakeCamera", entities.EntityAmmo[i].ShakeCamera));
@@ -74,7 +74,7 @@ namespace WELRINOR
 					entities.EntityAttack[i].OwnAmmo = true;
 				}
 			}
-			foreach (GameObject obj in list)
+			foreach (GameObject obj in deadUnits)
 			{
 				// Destruction waits 0.15 seconds and runs after the loop, so the arrays stay valid
 				// while being read.

@@ -148,12 +148,12 @@ namespace WELRINOR
         /// </summary>
         private void UesCard(BattleCardIniData skillData)
         {
-            Cfg_Card cfg_SkillLevelingData = Game.C_CfgData.DataCfg_Card[skillData.CfgId];
+            Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[skillData.CfgId];
             // A zero in the first entity slot means the card spawns no units; later zeros are not
             // filtered here.
-            if (cfg_SkillLevelingData.Entity[0] != 0)
+            if (cfg_Card.Entity[0] != 0)
             {
-                for (int i = 0; i < cfg_SkillLevelingData.Entity.Length; i++)
+                for (int i = 0; i < cfg_Card.Entity.Length; i++)
                 {
                     UnitIniData item = new UnitIniData
                     {
@@ -162,7 +162,7 @@ namespace WELRINOR
                         AddHpMax = skillData.AddHp,
                         NoTargetAttack = true,
                         pos = skillData.pos,
-                        UnitId_Cfg = cfg_SkillLevelingData.Entity[i],
+                        UnitId_Cfg = cfg_Card.Entity[i],
                         Carp = skillData.Carp,
                         UnitBattle = Enum_UnitBattle.Attack,
                         UnitSpawnType = Enum_UnitSpawnType.Skill,
@@ -223,53 +223,53 @@ namespace WELRINOR
                 }
             }
             // Carp -1 maps to player index 0, while 0 and 1 map to themselves.
-            int num = Mathf.Max(skillData.Carp, 0);
+            int playerIndex = Mathf.Max(skillData.Carp, 0);
             // Triggered plays spawn units but cost no mana, leave the hand untouched and raise no
             // events.
             if (!skillData.Trigger)
             {
                 EvenData evenData = new EvenData(6);
                 evenData._Carp = skillData.Carp;
-                evenData._UnitType = (Enum_UnitType)cfg_SkillLevelingData.Type;
-                evenData._UnitClass = cfg_SkillLevelingData.Class;
-                evenData._CfgId = cfg_SkillLevelingData.Id;
+                evenData._UnitType = (Enum_UnitType)cfg_Card.Type;
+                evenData._UnitClass = cfg_Card.Class;
+                evenData._CfgId = cfg_Card.Id;
                 evenData._CardIniData = skillData;
                 AddEven(evenData);
                 // Only side 1 pays mana and removes the card from its hand; other sides only
                 // notify the UI.
                 if (skillData.Carp == 1)
                 {
-                    int num2 = 0;
+                    int cost = 0;
                     if (skillData.Type == 1)
                     {
                         // Cost is config cost plus the card's own modifier plus player 1's
                         // type-specific modifier, clamped at 0: e.g. 3 + 1 - 5 gives 0. A Type
                         // outside 1 to 4 costs nothing.
-                        num2 = Mathf.Max(cfg_SkillLevelingData.Cost + Game.C_TempData.Battle.List_Player[num].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Spell_Card], 0);
+                        cost = Mathf.Max(cfg_Card.Cost + Game.C_TempData.Battle.List_Player[playerIndex].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Spell_Card], 0);
                     }
                     else
                     {
                         if (skillData.Type == 2)
                         {
-                            num2 = Mathf.Max(cfg_SkillLevelingData.Cost + Game.C_TempData.Battle.List_Player[num].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Skill_Card], 0);
+                            cost = Mathf.Max(cfg_Card.Cost + Game.C_TempData.Battle.List_Player[playerIndex].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Skill_Card], 0);
                         }
                         else
                         {
                             if (skillData.Type == 3)
                             {
-                                num2 = Mathf.Max(cfg_SkillLevelingData.Cost + Game.C_TempData.Battle.List_Player[num].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Minion_Card], 0);
+                                cost = Mathf.Max(cfg_Card.Cost + Game.C_TempData.Battle.List_Player[playerIndex].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Minion_Card], 0);
                             }
                             else
                             {
                                 if (skillData.Type == 4)
                                 {
-                                    num2 = Mathf.Max(cfg_SkillLevelingData.Cost + Game.C_TempData.Battle.List_Player[num].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Build_Card], 0);
+                                    cost = Mathf.Max(cfg_Card.Cost + Game.C_TempData.Battle.List_Player[playerIndex].Cards_Hand_Uid(skillData.UId).AddCost + Game.C_TempData.Battle.List_Player[1].M_Dic_AttBatle[Enum_HeroBattleAtt.Cost_Build_Card], 0);
                                 }
                             }
                         }
                     }
-                    Game.C_TempData.Battle.List_Player[num].M_Mana -= num2;
-                    Game.C_TempData.Battle.List_Player[num].Cards_Hand_Uid_Remove(skillData.UId);
+                    Game.C_TempData.Battle.List_Player[playerIndex].M_Mana -= cost;
+                    Game.C_TempData.Battle.List_Player[playerIndex].Cards_Hand_Uid_Remove(skillData.UId);
                     Game.C_MsgEvent.SendMessage(Enum_EvenKey.UICard, new KeyValuesUpdate("UseCard", skillData.UId));
                 }
                 else
@@ -277,7 +277,7 @@ namespace WELRINOR
                     Game.C_MsgEvent.SendMessage(Enum_EvenKey.UICard, new KeyValuesUpdate("AIUseCard", skillData));
                 }
                 // An emptied hand queues event 11 for the side that played.
-                if (Game.C_TempData.Battle.List_Player[num].M_List_Cards_Hand.Count == 0)
+                if (Game.C_TempData.Battle.List_Player[playerIndex].M_List_Cards_Hand.Count == 0)
                 {
                     EvenData evenData2 = new EvenData(11);
                     evenData2._Carp = skillData.Carp;
@@ -290,29 +290,29 @@ namespace WELRINOR
         /// Spawns the card's discard entities, queues event 14, removes the card from its owner's
         /// hand and, if the hand is then empty, queues event 11.
         /// </summary>
-        private void DiscardCard(BattleCardIniData CardData)
+        private void DiscardCard(BattleCardIniData cardData)
         {
-            int num = Mathf.Max(CardData.Carp, 0);
-            Cfg_Card cfg_DataCardLevelingData = Game.C_CfgData.DataCfg_Card[CardData.CfgId];
-            List<int> list = new List<int>();
-            for (int i = 0; i < cfg_DataCardLevelingData.DiscardEntity.Length; i++)
+            int playerIndex = Mathf.Max(cardData.Carp, 0);
+            Cfg_Card cfg_Card = Game.C_CfgData.DataCfg_Card[cardData.CfgId];
+            List<int> unitIds = new List<int>();
+            for (int i = 0; i < cfg_Card.DiscardEntity.Length; i++)
             {
                 // Zero entries in DiscardEntity are skipped; any other id is spawned.
-                if (cfg_DataCardLevelingData.DiscardEntity[i] != 0)
+                if (cfg_Card.DiscardEntity[i] != 0)
                 {
-                    list.Add(cfg_DataCardLevelingData.DiscardEntity[i]);
+                    unitIds.Add(cfg_Card.DiscardEntity[i]);
                 }
             }
-            for (int j = 0; j < list.Count; j++)
+            for (int j = 0; j < unitIds.Count; j++)
             {
                 UnitIniData item = new UnitIniData
                 {
-                    AddAttack = CardData.AddAttack,
-                    AddHp = CardData.AddHp,
-                    AddHpMax = CardData.AddHp,
-                    pos = CardData.pos,
-                    UnitId_Cfg = list[j],
-                    Carp = CardData.Carp,
+                    AddAttack = cardData.AddAttack,
+                    AddHp = cardData.AddHp,
+                    AddHpMax = cardData.AddHp,
+                    pos = cardData.pos,
+                    UnitId_Cfg = unitIds[j],
+                    Carp = cardData.Carp,
                     UnitBattle = Enum_UnitBattle.Attack,
                     UnitSpawnType = Enum_UnitSpawnType.Skill,
                     World = true
@@ -320,20 +320,20 @@ namespace WELRINOR
                 UnitSpawnData.List_UnitSpawn.Add(item);
             }
             EvenData evenData = new EvenData(14);
-            evenData._Carp = CardData.Carp;
-            evenData._UnitType = (Enum_UnitType)Game.C_CfgData.DataCfg_Card[CardData.CfgId].Type;
-            evenData._UnitClass = Game.C_CfgData.DataCfg_Card[CardData.CfgId].Class;
-            evenData._CardIniData = CardData;
+            evenData._Carp = cardData.Carp;
+            evenData._UnitType = (Enum_UnitType)Game.C_CfgData.DataCfg_Card[cardData.CfgId].Type;
+            evenData._UnitClass = Game.C_CfgData.DataCfg_Card[cardData.CfgId].Class;
+            evenData._CardIniData = cardData;
             AddEven(evenData);
-            Debug.Log("丢卡=" + CardData.UId);
-			Game.C_TempData.Battle.List_Player[num].Cards_Hand_Uid_Remove(CardData.UId);
-			if (Game.C_TempData.Battle.List_Player[num].M_List_Cards_Hand.Count == 0)
+            Debug.Log("丢卡=" + cardData.UId);
+			Game.C_TempData.Battle.List_Player[playerIndex].Cards_Hand_Uid_Remove(cardData.UId);
+			if (Game.C_TempData.Battle.List_Player[playerIndex].M_List_Cards_Hand.Count == 0)
 			{
 				EvenData evenData2 = new EvenData(11);
-				evenData2._Carp = CardData.Carp;
+				evenData2._Carp = cardData.Carp;
 				AddEven(evenData2);
 			}
-			Game.C_MsgEvent.SendMessage(Enum_EvenKey.UICard, new KeyValuesUpdate("DiscardCard", CardData));
+			Game.C_MsgEvent.SendMessage(Enum_EvenKey.UICard, new KeyValuesUpdate("DiscardCard", cardData));
         }
 
         /// <summary>
@@ -394,7 +394,7 @@ namespace WELRINOR
             Game.C_PlayerData.Maze.mazeMapData.NowIntoTeam = 0;
             Game.C_PlayerData.Maze.SaveMazeData(null);
             Game.C_PlayerData.Hero.SaveHeroSaveData();
-            Game.C_Scene.LoadScene(3);
+            Game.C_Scene.LoadScene((int)Enum_SceneName.Maze);
             yield return null;
         }
 
@@ -408,15 +408,15 @@ namespace WELRINOR
             Game.C_TempData.Battle.Pause = true;
             Game.C_UI.ShowUIForms("UIGameEnd");
             List<ScoreData> list = new List<ScoreData>();
-            int num = 0;
+            int finishAreaSum = 0;
             
             // Score 2001 is the sum of all completed-area counts; slots 1, 2, 3 and 7 are also
             // reported alone, so the array needs at least 8 entries.
-            foreach (int num2 in Game.C_PlayerData.Hero.heroSaveData.m_FinishAreaCount)
+            foreach (int count in Game.C_PlayerData.Hero.heroSaveData.m_FinishAreaCount)
             {
-                num += num2;
+                finishAreaSum += count;
             }
-            list.Add(new ScoreData(2001, num));
+            list.Add(new ScoreData(2001, finishAreaSum));
             list.Add(new ScoreData(2002, Game.C_PlayerData.Hero.heroSaveData.m_FinishAreaCount[1]));
             list.Add(new ScoreData(2003, Game.C_PlayerData.Hero.heroSaveData.m_FinishAreaCount[2]));
             list.Add(new ScoreData(2004, Game.C_PlayerData.Hero.heroSaveData.m_FinishAreaCount[3]));
@@ -425,8 +425,8 @@ namespace WELRINOR
             list.Add(new ScoreData(2020, Game.C_PlayerData.Trea.Dic_TreasureDeskData.Count));
             list.Add(new ScoreData(2030, Game.C_PlayerData.Desk.Dic_CardsDeskData.Count));
             list.Add(new ScoreData(2040, Game.C_PlayerData.Hero.heroSaveData.m_FinishAreaCount[7]));
-            int num3 = 0;
-            int num4 = 0;
+            int exp = 0;
+            int expBonus = 0;
             int heroId = Game.C_PlayerData.Hero.heroSaveData.m_HeroId;
             // The last value of setting 10000 is the experience cap.
             int maxExp = Game.C_CfgData.DataCfg_Setting[10000].ValArray[Game.C_CfgData.DataCfg_Setting[10000].ValArray.Length - 1];
@@ -438,22 +438,20 @@ namespace WELRINOR
                     // Each score gives up to ValArray[0] units, one per ValArray[1] counted: e.g.
                     // count 25, step 10, limit 2 gives 2 units, each adding ValArray[2] exp and
                     // ValArray[3] percent bonus.
-                    int num5 = Mathf.Min(cfg_Setting.ValArray[0], scoreData.Count / cfg_Setting.ValArray[1]);
-                    num3 += num5 * cfg_Setting.ValArray[2];
-                    num4 += num5 * cfg_Setting.ValArray[3];
+                    int units = Mathf.Min(cfg_Setting.ValArray[0], scoreData.Count / cfg_Setting.ValArray[1]);
+                    exp += units * cfg_Setting.ValArray[2];
+                    expBonus += units * cfg_Setting.ValArray[3];
                 }
-                List<int> list2 = Game.C_SetData.HeroExp;
-                List<int> list3 = list2;
-                int num6 = heroId;
+                List<int> heroExp = Game.C_SetData.HeroExp;
                 // Exp 200 with a 50 percent bonus adds 300.
-                list3[num6] += (int)((float)num3 * (1f + (float)num4 / 100f));
-                if (list2[heroId] >= maxExp)
+                heroExp[heroId] += (int)(exp * (1f + expBonus / 100f));
+                if (heroExp[heroId] >= maxExp)
                 {
-                    list2[heroId] = Mathf.Min(list2[heroId], maxExp);
+                    heroExp[heroId] = Mathf.Min(heroExp[heroId], maxExp);
                 }
                 // HeroExp still reads the saved exp here, so the difference is the gain.
-                ExpData expdata = new ExpData(heroId, Game.C_SetData.HeroExp[heroId], list2[heroId] - Game.C_SetData.HeroExp[heroId]);
-                Game.C_SetData.HeroExp = list2;
+                ExpData expdata = new ExpData(heroId, Game.C_SetData.HeroExp[heroId], heroExp[heroId] - Game.C_SetData.HeroExp[heroId]);
+                Game.C_SetData.HeroExp = heroExp;
                 Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("HeroExp", expdata));
             }
             if (win)
@@ -468,8 +466,8 @@ namespace WELRINOR
                 Debug.Log("Lose");
                 Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("GameEndLose", list));
             }
-            // num3 is the base exp before the percent bonus; it stays 0 when no exp was granted.
-            Game.C_PlayerData.Logs.SaveLogsData(win, num3);
+            // exp is the base exp before the percent bonus; it stays 0 when no exp was granted.
+            Game.C_PlayerData.Logs.SaveLogsData(win, exp);
             Game.C_PlayerData.City.DeleteCityData();
             Game.C_PlayerData.Maze.DeleteMazeData();
             Game.C_PlayerData.Hero.DeleteHeroData();
@@ -482,18 +480,16 @@ namespace WELRINOR
             Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("GameEndWin", scoreData));
             Game.C_SetData.TryAchieve(4, Game.C_PlayerData.Desk.Dic_CardsDeskData.Count);
             Game.C_SetData.TryAchieve(5, Game.C_PlayerData.Desk.Dic_CardsDeskData.Count);
-            int num = Game.C_SetData.HeroGameLevel[Game.C_PlayerData.Hero.heroSaveData.m_HeroId];
+            int heroLevel = Game.C_SetData.HeroGameLevel[Game.C_PlayerData.Hero.heroSaveData.m_HeroId];
             // The hero's level only rises when this run was played at that hero's current level
             // and the level is below 7.
-            if (Game.C_PlayerData.Hero.heroSaveData.m_AutoIniSeed && Game.C_PlayerData.Hero.heroSaveData.m_GameHeroLevel == num && Game.C_PlayerData.Hero.heroSaveData.m_GameHeroLevel < 7)
+            if (Game.C_PlayerData.Hero.heroSaveData.m_AutoIniSeed && Game.C_PlayerData.Hero.heroSaveData.m_GameHeroLevel == heroLevel && Game.C_PlayerData.Hero.heroSaveData.m_GameHeroLevel < 7)
             {
-                List<int> list = Game.C_SetData.HeroGameLevel;
-                List<int> list2 = list;
-                int m_HeroId = Game.C_PlayerData.Hero.heroSaveData.m_HeroId;
-                list2[m_HeroId]++;
-                Game.C_SetData.HeroGameLevel = list;
+                List<int> heroGameLevel = Game.C_SetData.HeroGameLevel;
+                heroGameLevel[heroId]++;
+                Game.C_SetData.HeroGameLevel = heroGameLevel;
                 // The award id comes from the level reached before this win.
-                int cfgId = Game.C_CfgData.DataCfg_Setting[10100 + heroId].ValArray[num];
+                int cfgId = Game.C_CfgData.DataCfg_Setting[10100 + heroId].ValArray[heroLevel];
                 Game.C_MsgEvent.SendMessage(Enum_EvenKey.UI, new KeyValuesUpdate("TreaLockAward", cfgId));
             }
         }
@@ -516,15 +512,15 @@ namespace WELRINOR
         {
             foreach (KeyValuePair<int, int> keyValuePair in Game.C_PlayerData.Trea.Dic_TreasureDeskData)
             {
-                Cfg_Treasure cfg_HeroData = Game.C_CfgData.DataCfg_Treasure[keyValuePair.Key];
-                foreach (int num in cfg_HeroData.Entity)
+                Cfg_Treasure cfg_Treasure = Game.C_CfgData.DataCfg_Treasure[keyValuePair.Key];
+                foreach (int unitId in cfg_Treasure.Entity)
                 {
-                    if (num != 0)
+                    if (unitId != 0)
                     {
                         UnitIniData item = new UnitIniData
                         {
                             Carp = 1,
-                            UnitId_Cfg = num,
+                            UnitId_Cfg = unitId,
                             UnitBattle = Enum_UnitBattle.Attack,
                             UnitSpawnType = Enum_UnitSpawnType.Skill,
                             pos = new Vector3(13f, 0f, 4.5f)
@@ -564,14 +560,14 @@ namespace WELRINOR
                     return;
             }
             Cfg_Treasure cfg_Treasure = Game.C_CfgData.DataCfg_Treasure[2001];
-            foreach (int num in cfg_Treasure.Entity)
+            foreach (int unitId in cfg_Treasure.Entity)
             {
-                if (num != 0)
+                if (unitId != 0)
                 {
                     UnitIniData item = new UnitIniData
                     {
                         Carp = -1,
-                        UnitId_Cfg = num,
+                        UnitId_Cfg = unitId,
                         UnitBattle = Enum_UnitBattle.Attack,
                         UnitSpawnType = Enum_UnitSpawnType.Skill,
                         pos = new Vector3(13f, 0f, 4.5f)
@@ -586,29 +582,29 @@ namespace WELRINOR
             Cfg_Teams cfg_Teams = Game.C_CfgData.DataCfg_Teams[_InstanceBattle.BattleId];
             // Treasure_1 spawns on side 1 and Treasure_0 on side -1; unlike other treasure lists,
             // zero ids are not skipped.
-            foreach (int num in cfg_Teams.Treasure_1)
+            foreach (int unitId in cfg_Teams.Treasure_1)
             {
                 UnitIniData item = new UnitIniData
                 {
                     Carp = 1,
-                    UnitId_Cfg = num,
+                    UnitId_Cfg = unitId,
                     UnitBattle = Enum_UnitBattle.Attack,
                     UnitSpawnType = Enum_UnitSpawnType.Skill,
                     pos = new Vector3(13f, 0f, 4.5f)
                 };
                 UnitSpawnData.List_UnitSpawn.Add(item);
             }
-            foreach (int num2 in cfg_Teams.Treasure_0)
+            foreach (int unitId in cfg_Teams.Treasure_0)
             {
-                UnitIniData item2 = new UnitIniData
+                UnitIniData item = new UnitIniData
                 {
                     Carp = -1,
-                    UnitId_Cfg = num2,
+                    UnitId_Cfg = unitId,
                     UnitBattle = Enum_UnitBattle.Attack,
                     UnitSpawnType = Enum_UnitSpawnType.Skill,
                     pos = new Vector3(13f, 0f, 4.5f)
                 };
-                UnitSpawnData.List_UnitSpawn.Add(item2);
+                UnitSpawnData.List_UnitSpawn.Add(item);
             }
         }
 

@@ -39,9 +39,9 @@ namespace WELRINOR
                 Cfg_Card cfgCard = Game.C_CfgData.DataCfg_Card[cfg.CardsAward[i]];
                 if (cfgCard.Class != 0&&heroClassId != cfgCard.Class) { continue; }
                 if(cfgCard.Lock == 1&&!Game.C_SetData.UnLockCard.Contains(cfg.CardsAward[i])) { continue; }
-                CardData temDatan = new CardData();
-                temDatan.CardCfgId = cfg.CardsAward[i];
-                CardIdData.Add(temDatan);
+                CardData cardData = new CardData();
+                cardData.CardCfgId = cfg.CardsAward[i];
+                CardIdData.Add(cardData);
             }
         }
     }

@@ -39,7 +39,7 @@ namespace WELRINOR
             C_Audio.SoundVolume = C_SetData.SoundVolume / 100f;
             C_PlayerData.Logs.IniLogsData();
             DontDestroyOnLoad(gameObject);
-            C_Scene.LoadScene(1);
+            C_Scene.LoadScene((int)Enum_SceneName.Logon);
         }
     }
 }

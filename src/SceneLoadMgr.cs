@@ -17,22 +17,22 @@ namespace WELRINOR
             SceneManager.LoadScene(id);
             switch (id)
             {
-                case 1:
+                case (int)Enum_SceneName.Logon:
                     LogonSceneMgr logon = new LogonSceneMgr();
                     logon.SceneLoadRes();
                     logon.SceneEnter();
                     break;
-                case 2:
+                case (int)Enum_SceneName.MainCity:
                     MainCitySceneMgr city = new MainCitySceneMgr();
                     city.SceneLoadRes();
                     city.SceneEnter();
                     break;
-                case 3:
+                case (int)Enum_SceneName.Maze:
                     MazeSceneMgr maze = new MazeSceneMgr();
                     maze.SceneLoadRes();
                     maze.SceneEnter();
                     break;
-                case 4:
+                case (int)Enum_SceneName.Battle:
                     BattleSceneMgr battle = new BattleSceneMgr();
                     battle.SceneLoadRes();
                     battle.SceneEnter();

@@ -34,8 +34,8 @@ namespace WELRINOR
         public void ShowUIMaze_CardSelet()
         {
             Game.C_UI.CloseUIForms("UISeletCards");
-            int temCardData = gameObject.GetComponent<CardItem>().CardCfgId;
-            Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("6", temCardData));
+            int cardCfgId = gameObject.GetComponent<CardItem>().CardCfgId;
+            Game.C_MsgEvent.SendMessage(Enum_EvenKey.MazeEvenCall, new KeyValuesUpdate("6", cardCfgId));
         }
     }
 }

@@ -45,12 +45,12 @@ namespace WELRINOR
             }
             else
             {
-                int[] IniCardId = Game.C_CfgData.DataCfg_Hero[Game.C_PlayerData.Hero.heroSaveData.m_HeroId].IniTreasure;
+                int[] IniTreasureId = Game.C_CfgData.DataCfg_Hero[Game.C_PlayerData.Hero.heroSaveData.m_HeroId].IniTreasure;
 
-                for (int i = 0; i < IniCardId.Length; i++)
+                for (int i = 0; i < IniTreasureId.Length; i++)
                 {
                     // Add throws if the hero's starting treasures list the same id twice.
-                    Dic_TreasureDeskData.Add(IniCardId[i], 1);
+                    Dic_TreasureDeskData.Add(IniTreasureId[i], 1);
                 }
                 SaveTreaDeskData();
             }

@@ -33,15 +33,15 @@ namespace WELRINOR
                 // to scene 4.
                 if (Game.C_PlayerData.Maze.mazeMapData.NowIntoTeam != 0)
                 {
-                    Game.C_Scene.LoadScene(4);
+                    Game.C_Scene.LoadScene((int)Enum_SceneName.Battle);
                 }
                 else if (Game.C_PlayerData.Maze.IsNewMaze)// 没有迷宫数据
                 {
-                    Game.C_Scene.LoadScene(2);
+                    Game.C_Scene.LoadScene((int)Enum_SceneName.MainCity);
                 }
                 else
                 {
-                    Game.C_Scene.LoadScene(3);
+                    Game.C_Scene.LoadScene((int)Enum_SceneName.Maze);
                 }
             });
             RigisterButtonObjectEvent("btn_Cards", p =>

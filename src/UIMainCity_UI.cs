@@ -18,7 +18,7 @@ namespace WELRINOR
             CurrentUIType.UIForm_LucencyType = UIFormLucenyType.Lucecy;
             Game.C_Localization.AllBulitText(this.gameObject);
             RigisterButtonObjectEvent("btn_Return", (p) => {
-                Game.C_Scene.LoadScene(1);
+                Game.C_Scene.LoadScene((int)Enum_SceneName.Logon);
             });
 
             RigisterButtonObjectEvent("btn_Desk", (p) => {

@@ -126,7 +126,7 @@ namespace WELRINOR
                 // Scene load comes last, after all new run data is in place and the hero is saved
                 // again with its level, next card id and treasure attributes.
                 Game.C_PlayerData.Hero.SaveHeroSaveData();
-                Game.C_Scene.LoadScene(2);
+                Game.C_Scene.LoadScene((int)Enum_SceneName.MainCity);
 
 
             });

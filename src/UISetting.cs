@@ -41,7 +41,7 @@ namespace WELRINOR
                 if (language_selet != Game.C_SetData.Language)
                 {
                     Game.C_SetData.Language = language_selet;
-                    Game.C_Scene.LoadScene(1);
+                    Game.C_Scene.LoadScene((int)Enum_SceneName.Logon);
                 }
                 else
                 {
